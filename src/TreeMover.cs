@@ -11,7 +11,8 @@ public class TreeMover : MonoBehaviour
     void Update()
     {
         // Moves down at speed units per second, so the scroll rate does not depend on frame rate.
-        transform.Translate(-Vector3.up * speed * Time.deltaTime);
+        // World space, so objects spawned turned on one side move down too.
+        transform.Translate(-Vector3.up * speed * Time.deltaTime, Space.World);
     }
 
     private void OnCollisionEnter2D(Collision2D collision)

@@ -33,12 +33,15 @@ public class TreeStreetObjectManager : MonoBehaviour
         treeTimerL -= Time.deltaTime;
         treeTimerR -= Time.deltaTime;
 
-        // At 598 points the street stage ends: houses and people stop, and this manager disables
-        // itself.
+        // At 598 points the street stage ends: houses and people stop, the sea stage's spawners
+        // start, and this manager disables itself.
         if (UI.score >= 598)
         {
             HouseObjectManager.gameObject.SetActive(false);
             ManStreetObjectManager.gameObject.SetActive(false);
+            UmbrellaObjectManager.SetActive(true);
+            StrawHouseManager.SetActive(true);
+            ShellObjectManager.SetActive(true);
             this.gameObject.SetActive(false);
         }
 

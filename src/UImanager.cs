@@ -198,6 +198,7 @@ public class UImanager : MonoBehaviour
     #region Buttons
     public void Play()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Level1");
     }
 

@@ -1,0 +1,24 @@
+// Stand-in for the Unity Ads service (UnityEngine.Advertisements): no ad is fetched or shown, and
+// every rewarded video is reported as watched to the end.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback;
+    }
+
+    public static class Advertisement
+    {
+        public static bool isInitialized { get; private set; }
+
+        public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
+
+        public static bool IsReady(string placementId) { return isInitialized; }
+
+        public static void Show(string placementId, ShowOptions showOptions) { showOptions.resultCallback(ShowResult.Finished); }
+    }
+}
