@@ -13,11 +13,11 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static bool isInitialized { get; private set; }
+        static bool initialized;
 
-        public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
+        public static void Initialize(string gameId, bool testMode) { initialized = true; }
 
-        public static bool IsReady(string placementId) { return isInitialized; }
+        public static bool IsReady(string placementId) { return initialized; }
 
         public static void Show(string placementId, ShowOptions showOptions) { showOptions.resultCallback(ShowResult.Finished); }
     }

@@ -39,8 +39,5 @@ namespace UnityEngine.Networking
         public string text;
     }
 
-    public class UnityWebRequestAsyncOperation
-    {
-        public bool isDone = true;
-    }
+    public class UnityWebRequestAsyncOperation { }
 }
