@@ -33,10 +33,9 @@ public class StrawHouseObjectManager : MonoBehaviour
             // The integer Random.Range excludes 3, so the index is 0, 1 or 2. strawHouses needs at
             // least three entries.
             strawHouseNo = Random.Range(0, 3);
-            // Prefab 2 sets spawnPosL to -2.27. The field stays changed, so every later left spawn
-            // uses that x.
-            if (strawHouseNo == 2) { spawnPosL = -2.27f; }
+            // Prefab 2 stands closer in, at -2.27; the others keep spawnPosL.
             Vector3 treePos = new Vector3(spawnPosL, 8f, 0);
+            if (strawHouseNo == 2) { treePos.x = -2.27f; }
             PoolManager.instance.ReuseObject(strawHouses[strawHouseNo], treePos, Quaternion.identity);
 
             treeTimerL = treeDelayTimerL;
@@ -45,8 +44,8 @@ public class StrawHouseObjectManager : MonoBehaviour
         if (treeTimerR <= 0)
         {
             strawHouseNo = Random.Range(0, 3);
-            if (strawHouseNo == 2) { spawnPosR = 2.27f; }
             Vector3 treePos = new Vector3(spawnPosR, 8f, 0);
+            if (strawHouseNo == 2) { treePos.x = 2.27f; }
             // Right-side straw houses are turned 180 degrees.
             PoolManager.instance.ReuseObject(strawHouses[strawHouseNo], treePos, Quaternion.identity * Quaternion.Euler(0f, 0f, 180f));
 

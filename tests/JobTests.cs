@@ -152,6 +152,13 @@ public class JobTests
         Assert.Null(Game.Named("RoadStreet"));
         Assert.True(Game.Named("RoadSea").transform.position.y <= 0.1f);
         Assert.True(Game.Shown("LightSea"));
+        // Only the third straw house stands closer in; the others keep their sides' x after it.
+        for (int frame = 0; frame < 30 * 60; frame++)
+        {
+            Engine.Frame();
+            Assert.All(Game.OnRoad("StrawHouse1").Concat(Game.OnRoad("StrawHouse2")), o => Assert.Contains(o.transform.position.x, new[] { -2.4f, 2.35f }));
+            Assert.All(Game.OnRoad("StrawHouse3"), o => Assert.Contains(o.transform.position.x, new[] { -2.27f, 2.27f }));
+        }
     }
 
     [Fact]
