@@ -8,15 +8,15 @@ public class HouseObjectManager : MonoBehaviour
     private float treeTimerR;
     public float spawnPosL = -2.63f;
     public float spawnPosR = 2.65f;
-    public float treeDelayTimerL = (float)3 / (float)1;
-    public float treeDelaytimerR = (float)3 / (float)1;
+    public float treeDelayTimerL = 3f;
+    public float treeDelaytimerR = 3f;
 
     void Start()
     {
         treeTimerL = treeDelayTimerL;
         // The right side starts at 4.5 s and the left at 3 s, so houses alternate sides 1.5 s
         // apart.
-        treeTimerR = (float)4.5 / (float)1;
+        treeTimerR = 4.5f;
         // Two houses are shared by both sides. A later spawn pulls back the oldest.
         PoolManager.instance.CreatePool(prefabHouse, 2);
     }

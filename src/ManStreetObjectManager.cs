@@ -31,9 +31,9 @@ public class ManStreetObjectManager : MonoBehaviour
     {
         // Uneven first delays, from 2.7 to 5.5 s, keep the figures from appearing together,
         // because their repeat delays are all 3 s.
-        manYellowTimerL = (float)3.3 / (float)1;
-        manBlueTimerL = (float)2.7 / (float)1;
-        manGreyTimerL = (float)3.37 / (float)1;
+        manYellowTimerL = 3.3f;
+        manBlueTimerL = 2.7f;
+        manGreyTimerL = 3.37f;
         manYellowTimerR = 5f;
         manBlueTimerR = 3.7f;
         manGreyTimerR = 5.5f;

@@ -7,14 +7,14 @@ public class ShellObjectManager : MonoBehaviour
     public float treeTimerR;
     public float spawnPosL = -2.4f;
     public float spawnPosR = 2.35f;
-    public float treeDelayTimerL = (float)3 / (float)4;
-    public float treeDelaytimerR = (float)3 / (float)4;
+    public float treeDelayTimerL = 0.75f;
+    public float treeDelaytimerR = 0.75f;
 
     void Start()
     {
         // The left side starts at 0.25 s and the right after 0.75 s, so the sides are offset by
         // half a second.
-        treeTimerL = (float)1 / (float)4;
+        treeTimerL = 0.25f;
         treeTimerR = treeDelaytimerR;
         // Six shells across both sides. Each side spawns every 0.75 s.
         PoolManager.instance.CreatePool(Shell, 6);

@@ -13,9 +13,9 @@ public class StrawHouseObjectManager : MonoBehaviour
 
     void Start()
     {
-        treeTimerL = (float)3 / (float)4;
+        treeTimerL = 0.75f;
         // The right side starts at 0.375 s, half of the left's 0.75 s, so the sides alternate.
-        treeTimerR = (float)3 / (float)4 / 2;
+        treeTimerR = 0.375f;
         foreach (GameObject strawHouse in strawHouses)
         {   //how many of each straws do we need? max are 2 of one kind at once on screen(test)
             PoolManager.instance.CreatePool(strawHouse, 2);

@@ -50,8 +50,8 @@ public class TreeObjectManager : MonoBehaviour
         // 0.5 s becomes one every 1/3 s.
         if (UI.score >= 200)
         {
-            treeDelayTimerL = (float)1 / (float)3;
-            treeDelaytimerR = (float)1 / (float)3;
+            treeDelayTimerL = 1f / 3f;
+            treeDelaytimerR = 1f / 3f;
         }
 
         if (treeTimerL <= 0)

@@ -14,14 +14,14 @@ public class TreeStreetObjectManager : MonoBehaviour
     private float treeTimerR;
     public float spawnPosL = -2.43f;
     public float spawnPosR = 2.45f;
-    public float treeDelayTimerL = (float)3 / (float)1;
-    public float treeDelaytimerR = (float)3 / (float)1;
+    public float treeDelayTimerL = 3f;
+    public float treeDelaytimerR = 3f;
 
     void Start()
     {
         // The left side starts at 1.5 s and the right after 3 s, which offsets the sides by half
         // the 3 s delay.
-        treeTimerL = (float)3 / (float)2;
+        treeTimerL = 1.5f;
         treeTimerR = treeDelaytimerR;
         // Two trees are shared by both sides, and each side spawns every 3 s.
         PoolManager.instance.CreatePool(prefabTree, 2);

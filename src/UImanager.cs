@@ -147,7 +147,7 @@ public class UImanager : MonoBehaviour
         #region HighScore Activation
         // Offering a leaderboard entry hides the normal game over buttons, texts and medals and
         // shows the submit panel instead.
-        if (gameOverCounter == 2 && (float)onlineHighscore.lastNumber < score)
+        if (gameOverCounter == 2 && onlineHighscore.lastNumber < score)
         {
             sumbitHighScorePanel.gameObject.SetActive(true);
             topTen = true;
@@ -254,7 +254,7 @@ public class UImanager : MonoBehaviour
 
             cc.PlayerRb.freezeRotation = true;
             cc.car.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
-            cc.car.transform.position = new Vector3(0f, (float)-1.4, 0f);
+            cc.car.transform.position = new Vector3(0f, -1.4f, 0f);
 
             gameOver = false;
             revived = true;

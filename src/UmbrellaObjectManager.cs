@@ -8,13 +8,13 @@ public class UmbrellaObjectManager : MonoBehaviour
     private float treeTimerR;
     public float spawnPosL = -2.4f;
     public float spawnPosR = 2.35f;
-    public float treeDelayTimerL = (float)3 / (float)4;
-    public float treeDelaytimerR = (float)3 / (float)4;
+    public float treeDelayTimerL = 0.75f;
+    public float treeDelaytimerR = 0.75f;
 
     void Start()
     {
         // The left side starts at 0.375 s and the right at 0.75 s, so the sides alternate.
-        treeTimerL = (float)3 / (float)4 / 2;
+        treeTimerL = 0.375f;
         treeTimerR = treeDelaytimerR;
         foreach (GameObject umbrella in umbrellas)
         {   //how many umbrellas do we need? max are 2 of one kind at once on screen(test)
