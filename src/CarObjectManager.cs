@@ -32,8 +32,7 @@ public class CarObjectManager : MonoBehaviour
         Object[] loadedCars = Resources.LoadAll("PrefabsCars", typeof(GameObject));
         foreach (GameObject car in loadedCars)
         {
-            GameObject go = car;
-            m_objects.Add(go);
+            m_objects.Add(car);
         }
     }
 
@@ -81,8 +80,7 @@ public class CarObjectManager : MonoBehaviour
         {
             // xPositions must hold at least one entry before the first spawn; trimming never takes
             // it below five.
-            int xPositionsCount = xPositions.Count;
-            int last_position = xPositions[xPositionsCount - 1];
+            int last_position = xPositions[xPositions.Count - 1];
 
             // last_position is an integer, so exactly one side flag is set per call.
             if (last_position <= 0)
@@ -98,8 +96,8 @@ public class CarObjectManager : MonoBehaviour
             // left x in Random.Range(-1.6, 0).
             notSpawnPositionMin = last_position - 1f;
             notSpawnPositionMax = last_position + 1f;
-            newMinPosition = UnityEngine.Random.Range(-maxPos, notSpawnPositionMin);
-            newMaxPosition = UnityEngine.Random.Range(notSpawnPositionMax, maxPos);
+            newMinPosition = Random.Range(-maxPos, notSpawnPositionMin);
+            newMaxPosition = Random.Range(notSpawnPositionMax, maxPos);
             int spawnNewCarPositionMin = Mathf.RoundToInt(newMinPosition);
             int spawnNewCarPositionMax = Mathf.RoundToInt(newMaxPosition);
 
@@ -174,7 +172,7 @@ public class CarObjectManager : MonoBehaviour
 
             // x is always at least 0.7, so the left car gets max = x - 2.3. For example, 1.0
             // limits it to -1.6..-1.3.
-            positionCarR = new Vector3(UnityEngine.Random.Range(0.7f, maxPos), 8, 0);
+            positionCarR = new Vector3(Random.Range(0.7f, maxPos), 8, 0);
             max = maxPos;
             min = -maxPos;
 
@@ -187,7 +185,7 @@ public class CarObjectManager : MonoBehaviour
                 min = positionCarR.x + 2.3f;
             }
 
-            positionCarL = new Vector3(UnityEngine.Random.Range(min, max), 8, 0);
+            positionCarL = new Vector3(Random.Range(min, max), 8, 0);
             carNo = Random.Range(0, m_objects.Count);
             while (used_numbers.Contains(carNo))
             {

@@ -9,7 +9,7 @@ public class EnemyCarMove : MonoBehaviour
 
     void Update()
     {
-        this.transform.Translate(new Vector3(0, 1, 0) * speed * Time.deltaTime);
+        this.transform.Translate(Vector3.up * speed * Time.deltaTime);
 
     }
 

@@ -8,7 +8,7 @@ public class ManMove : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		transform.Translate(-new Vector3(0, 1, 0) * speed * Time.deltaTime);
+		transform.Translate(-Vector3.up * speed * Time.deltaTime);
 	}
 
     private void OnCollisionEnter2D(Collision2D collision)

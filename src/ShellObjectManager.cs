@@ -31,7 +31,7 @@ public class ShellObjectManager : MonoBehaviour
         if (treeTimerL <= 0)
         {
 
-            Vector3 treePos = new Vector3(-2.4f, 8f, 0);
+            Vector3 treePos = new Vector3(spawnPosL, 8f, 0);
             PoolManager.instance.ReuseObject(Shell, treePos, Quaternion.identity);
 
             treeTimerL = treeDelayTimerL;
@@ -40,7 +40,7 @@ public class ShellObjectManager : MonoBehaviour
         if (treeTimerR <= 0)
         {
 
-            Vector3 treePos = new Vector3(2.35f, 8f, 0);
+            Vector3 treePos = new Vector3(spawnPosR, 8f, 0);
             PoolManager.instance.ReuseObject(Shell, treePos, Quaternion.identity);
 
             treeTimerR = treeDelaytimerR;

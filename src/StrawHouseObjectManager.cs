@@ -47,7 +47,7 @@ public class StrawHouseObjectManager : MonoBehaviour
             Vector3 treePos = new Vector3(spawnPosR, 8f, 0);
             if (strawHouseNo == 2) { treePos.x = 2.27f; }
             // Right-side straw houses are turned 180 degrees.
-            PoolManager.instance.ReuseObject(strawHouses[strawHouseNo], treePos, Quaternion.identity * Quaternion.Euler(0f, 0f, 180f));
+            PoolManager.instance.ReuseObject(strawHouses[strawHouseNo], treePos, Quaternion.Euler(0f, 0f, 180f));
 
             treeTimerR = treeDelaytimerR;
         }

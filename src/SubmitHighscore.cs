@@ -15,8 +15,6 @@ public class SubmitHighscore : MonoBehaviour
 	{
         progressbar.gameObject.SetActive(true);
         sumbitButton.gameObject.SetActive(false);
-        int get_current_highest = UI.score;
-		string cache_Name = yourName.text;
-		onlineHighscore.AddNewHighscore(cache_Name,get_current_highest);
+		onlineHighscore.AddNewHighscore(yourName.text, UI.score);
 	}
 }

@@ -21,7 +21,7 @@ public class TrackMoveSee : MonoBehaviour
 
             if (this.transform.position.y > 10.45)
             {
-                transform.Translate(-new Vector3(0, 1, 0) * 9 * Time.deltaTime);
+                transform.Translate(-Vector3.up * 9 * Time.deltaTime);
             }
         }
 
@@ -35,7 +35,7 @@ public class TrackMoveSee : MonoBehaviour
         {
             if (this.transform.position.y > 0.1)
             {
-                transform.Translate(-new Vector3(0, 1, 0) * 9 * Time.deltaTime);
+                transform.Translate(-Vector3.up * 9 * Time.deltaTime);
             }
         }
 

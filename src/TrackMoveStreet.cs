@@ -24,7 +24,7 @@ public class TrackMoveStreet : MonoBehaviour
         {
             if (transform.position.y > 0.1)
             {
-                transform.Translate(-new Vector3(0,1,0)* 9 * Time.deltaTime);
+                transform.Translate(-Vector3.up* 9 * Time.deltaTime);
             }
         }
 
@@ -45,7 +45,7 @@ public class TrackMoveStreet : MonoBehaviour
         if (UI.score >= 600)
         {
             // No stop point; slides until destroyed at 605.
-            transform.Translate(-new Vector3(0, 1, 0)* 9 * Time.deltaTime);
+            transform.Translate(-Vector3.up* 9 * Time.deltaTime);
         }
 
         if (UI.score >= 605)

@@ -75,7 +75,7 @@ public class UImanager : MonoBehaviour
     void Update()
     {
         #region Other Score Settings
-        scoreText.text = string.Empty + score;
+        scoreText.text = score.ToString();
 
         // This counts down with scaled time, so it stops while the game is paused and only runs
         // down during play.
@@ -108,7 +108,7 @@ public class UImanager : MonoBehaviour
             b.gameObject.SetActive(true);
         GameOverPage.gameObject.SetActive(true);
 
-        #region Meda Score
+        #region Medal Score
         // Medal thresholds: below 100 shows no medal, 100 to 299 forest, 300 to 599 street, and
         // 600 or more sea.
         if (score < 100)
@@ -165,7 +165,7 @@ public class UImanager : MonoBehaviour
             streetMedal.gameObject.SetActive(false);
             seaMedal.gameObject.SetActive(false);
 
-            trophyScore.text = string.Empty + score;
+            trophyScore.text = score.ToString();
         }
         #endregion
         scoreText.gameObject.SetActive(false);
@@ -253,7 +253,7 @@ public class UImanager : MonoBehaviour
             delayTimer = 4f;
 
             cc.PlayerRb.freezeRotation = true;
-            cc.car.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
+            cc.car.transform.rotation = Quaternion.identity;
             cc.car.transform.position = new Vector3(0f, -1.4f, 0f);
 
             gameOver = false;

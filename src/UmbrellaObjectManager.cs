@@ -33,7 +33,7 @@ public class UmbrellaObjectManager : MonoBehaviour
         if (treeTimerL <= 0)
         {
 
-            Vector3 treePos = new Vector3(-2.4f, 8f, 0);
+            Vector3 treePos = new Vector3(spawnPosL, 8f, 0);
             // The integer Random.Range excludes 2, so only umbrellas[0] and umbrellas[1] are ever
             // used.
             umbrellaNo = Random.Range(0, 2);
@@ -45,7 +45,7 @@ public class UmbrellaObjectManager : MonoBehaviour
         if (treeTimerR <= 0)
         {
 
-            Vector3 treePos = new Vector3(2.35f, 8f, 0);
+            Vector3 treePos = new Vector3(spawnPosR, 8f, 0);
             umbrellaNo = Random.Range(0, 2);
             PoolManager.instance.ReuseObject(umbrellas[umbrellaNo], treePos, Quaternion.identity);
 

@@ -30,7 +30,7 @@ public class trackMove : MonoBehaviour
         {
             backgroundStreet.SetActive(true);
             backgroundSee.SetActive(true);
-            transform.Translate(-new Vector3(0, 1, 0) * 9 * Time.deltaTime);
+            transform.Translate(-Vector3.up * 9 * Time.deltaTime);
         }
 
         if (UI.score >= 305)

@@ -29,7 +29,6 @@ namespace UnityEngine
         public float z;
         public static Quaternion identity => new Quaternion();
         public static Quaternion Euler(float x, float y, float z) { return new Quaternion { z = z }; }
-        public static Quaternion operator *(Quaternion a, Quaternion b) { return Euler(0, 0, a.z + b.z); }
 
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
